@@ -27,8 +27,8 @@ namespace KCards
             // step of 1.0 weighs the same as one degree. Brightness weighs at most 255. For
             // example, hue 240 against hue 0 gives 240 * 65025 = 15606000, so the first colour
             // sorts after the second. The cast truncates, so a total below one unit counts as
-            // equal.
-            return (int)(((alpha * 360 + hue + saturation) * 255f + brightness) * 255f);
+            // equal; it is to a long, since an alpha step of 255 weighs more than an int holds.
+            return Math.Sign((long)(((alpha * 360 + hue + saturation) * 255f + brightness) * 255f));
         }
 
 
@@ -58,6 +58,21 @@ namespace KCards
 			// Only listed colours can be chosen; free text cannot be typed.
 			DropDownStyle = ComboBoxStyle.DropDownList;
 
+			//Now the arraylist is sorted so we need o add the items to the ComboBox. 
+			Items.AddRange(NamedColors().ToArray());
+
+			//Remove the first color.
+			Items.RemoveAt(0);
+
+			// At least two items must remain after the removal, or this throws.
+			this.SelectedIndex = 1;
+		}
+
+		/// <summary>
+		/// Every public static Color property, sorted by hue.
+		/// </summary>
+		internal static ArrayList NamedColors()
+		{
 			//accecss the Color object.
 			Type colorType=typeof(System.Drawing.Color);
       
@@ -83,15 +98,7 @@ namespace KCards
 
 			//Now we have the complete list of colors so sorted them.
 			a.Sort(new HSB_ColorComparer());
-
-			//Now the arraylist is sorted so we need o add the items to the ComboBox. 
-			Items.AddRange(a.ToArray());
-
-			//Remove the first color.
-			Items.RemoveAt(0);
-
-			// At least two items must remain after the removal, or this throws.
-			this.SelectedIndex = 1;
+			return a;
 		}
 
 		//Fill every item but the first with its color.

@@ -5,6 +5,283 @@ namespace KCards
 {
     public partial class PropertyBox : UserControl
     {
+        private System.Windows.Forms.TabControl tabControl1;
+        private System.Windows.Forms.TabPage PageColor;
+        private System.Windows.Forms.TabPage PageText;
+        private System.Windows.Forms.TabPage PageImage;
+        private KCards.KColorPallete ColorPalBack;
+        private KCards.KColorPallete ColorPalFore;
+        private System.Windows.Forms.NumericUpDown UpDownWidth;
+        private System.Windows.Forms.NumericUpDown UpDownHeight;
+        private System.Windows.Forms.NumericUpDown UpDownX;
+        private System.Windows.Forms.NumericUpDown UpDownY;
+        private System.Windows.Forms.NumericUpDown UpDownLineWidth;
+        private System.Windows.Forms.Label lblBack;
+        private System.Windows.Forms.Label lblFore;
+        private System.Windows.Forms.Label lblWidth;
+        private System.Windows.Forms.Label lblHeight;
+        private System.Windows.Forms.Label lblX;
+        private System.Windows.Forms.Label lblY;
+        private System.Windows.Forms.Label lblLineWidth;
+        private System.Windows.Forms.ComboBox cboFont;
+        private System.Windows.Forms.ComboBox cboSize;
+        private System.Windows.Forms.CheckBox chkBold;
+        private System.Windows.Forms.CheckBox chkItalic;
+        private System.Windows.Forms.CheckBox chkUnderline;
+        private System.Windows.Forms.TextBox txtText;
+        private System.Windows.Forms.ComboBox cboAlign;
+        private System.Windows.Forms.Label lblFont;
+        private System.Windows.Forms.Label lblSize;
+        private System.Windows.Forms.Label lblText;
+        private System.Windows.Forms.Label lblAlign;
+        private System.Windows.Forms.ComboBox cboImageLayout;
+        private System.Windows.Forms.TextBox txtImage;
+        private System.Windows.Forms.Button btnBrowseImage;
+        private System.Windows.Forms.Label lblImageLayout;
+        private System.Windows.Forms.Label lblImage;
+        private ICardControl m_SelectedControl;
+
+        /// <summary>
+        /// Creates and lays out the controls; InitializeComponentPart3 fills the palettes and
+        /// ends the layout.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.PageColor = new System.Windows.Forms.TabPage();
+            this.PageText = new System.Windows.Forms.TabPage();
+            this.PageImage = new System.Windows.Forms.TabPage();
+            this.ColorPalBack = new KCards.KColorPallete();
+            this.ColorPalFore = new KCards.KColorPallete();
+            this.UpDownWidth = new System.Windows.Forms.NumericUpDown();
+            this.UpDownHeight = new System.Windows.Forms.NumericUpDown();
+            this.UpDownX = new System.Windows.Forms.NumericUpDown();
+            this.UpDownY = new System.Windows.Forms.NumericUpDown();
+            this.UpDownLineWidth = new System.Windows.Forms.NumericUpDown();
+            this.lblBack = new System.Windows.Forms.Label();
+            this.lblFore = new System.Windows.Forms.Label();
+            this.lblWidth = new System.Windows.Forms.Label();
+            this.lblHeight = new System.Windows.Forms.Label();
+            this.lblX = new System.Windows.Forms.Label();
+            this.lblY = new System.Windows.Forms.Label();
+            this.lblLineWidth = new System.Windows.Forms.Label();
+            this.cboFont = new System.Windows.Forms.ComboBox();
+            this.cboSize = new System.Windows.Forms.ComboBox();
+            this.chkBold = new System.Windows.Forms.CheckBox();
+            this.chkItalic = new System.Windows.Forms.CheckBox();
+            this.chkUnderline = new System.Windows.Forms.CheckBox();
+            this.txtText = new System.Windows.Forms.TextBox();
+            this.cboAlign = new System.Windows.Forms.ComboBox();
+            this.lblFont = new System.Windows.Forms.Label();
+            this.lblSize = new System.Windows.Forms.Label();
+            this.lblText = new System.Windows.Forms.Label();
+            this.lblAlign = new System.Windows.Forms.Label();
+            this.cboImageLayout = new System.Windows.Forms.ComboBox();
+            this.txtImage = new System.Windows.Forms.TextBox();
+            this.btnBrowseImage = new System.Windows.Forms.Button();
+            this.lblImageLayout = new System.Windows.Forms.Label();
+            this.lblImage = new System.Windows.Forms.Label();
+            this.tabControl1.SuspendLayout();
+            this.PageColor.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.UpDownY)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UpDownX)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UpDownHeight)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UpDownWidth)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.UpDownLineWidth)).BeginInit();
+            this.PageText.SuspendLayout();
+            this.PageImage.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // tabControl1
+            // 
+            this.tabControl1.Controls.Add(this.PageColor);
+            this.tabControl1.Controls.Add(this.PageText);
+            this.tabControl1.Controls.Add(this.PageImage);
+            this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.TabIndex = 0;
+            // 
+            // PageColor
+            // 
+            this.PageColor.Controls.Add(this.lblWidth);
+            this.PageColor.Controls.Add(this.UpDownWidth);
+            this.PageColor.Controls.Add(this.lblHeight);
+            this.PageColor.Controls.Add(this.UpDownHeight);
+            this.PageColor.Controls.Add(this.lblX);
+            this.PageColor.Controls.Add(this.UpDownX);
+            this.PageColor.Controls.Add(this.lblY);
+            this.PageColor.Controls.Add(this.UpDownY);
+            this.PageColor.Controls.Add(this.lblLineWidth);
+            this.PageColor.Controls.Add(this.UpDownLineWidth);
+            this.PageColor.Controls.Add(this.lblBack);
+            this.PageColor.Controls.Add(this.ColorPalBack);
+            this.PageColor.Controls.Add(this.lblFore);
+            this.PageColor.Controls.Add(this.ColorPalFore);
+            this.PageColor.Name = "PageColor";
+            this.PageColor.Text = "Color/Size";
+            // 
+            // lblWidth, lblHeight, lblX, lblY, lblLineWidth, lblBack, lblFore
+            // 
+            this.lblWidth.AutoSize = true;
+            this.lblWidth.Location = new System.Drawing.Point(15, 14);
+            this.lblWidth.Text = "Width";
+            this.lblHeight.AutoSize = true;
+            this.lblHeight.Location = new System.Drawing.Point(146, 14);
+            this.lblHeight.Text = "Height";
+            this.lblX.AutoSize = true;
+            this.lblX.Location = new System.Drawing.Point(15, 42);
+            this.lblX.Text = "X";
+            this.lblY.AutoSize = true;
+            this.lblY.Location = new System.Drawing.Point(146, 42);
+            this.lblY.Text = "Y";
+            this.lblLineWidth.AutoSize = true;
+            this.lblLineWidth.Location = new System.Drawing.Point(15, 70);
+            this.lblLineWidth.Text = "Line";
+            this.lblBack.AutoSize = true;
+            this.lblBack.Location = new System.Drawing.Point(15, 96);
+            this.lblBack.Text = "Back Color";
+            this.lblFore.AutoSize = true;
+            this.lblFore.Location = new System.Drawing.Point(146, 96);
+            this.lblFore.Text = "Fore Color";
+            // 
+            // UpDownWidth, UpDownHeight: any size an item can get
+            // 
+            this.UpDownWidth.Location = new System.Drawing.Point(60, 12);
+            this.UpDownWidth.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.UpDownWidth.Name = "UpDownWidth";
+            this.UpDownWidth.Size = new System.Drawing.Size(60, 20);
+            this.UpDownWidth.ValueChanged += new System.EventHandler(this.UpDownWidth_ValueChanged);
+            this.UpDownHeight.Location = new System.Drawing.Point(191, 12);
+            this.UpDownHeight.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.UpDownHeight.Name = "UpDownHeight";
+            this.UpDownHeight.Size = new System.Drawing.Size(60, 20);
+            this.UpDownHeight.ValueChanged += new System.EventHandler(this.UpDownHeight_ValueChanged);
+            // 
+            // UpDownX, UpDownY: items can be dragged past the card's edges
+            // 
+            this.UpDownX.Location = new System.Drawing.Point(60, 40);
+            this.UpDownX.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.UpDownX.Minimum = new decimal(new int[] { 100000, 0, 0, -2147483648 });
+            this.UpDownX.Name = "UpDownX";
+            this.UpDownX.Size = new System.Drawing.Size(60, 20);
+            this.UpDownX.ValueChanged += new System.EventHandler(this.UpDownX_ValueChanged);
+            this.UpDownY.Location = new System.Drawing.Point(191, 40);
+            this.UpDownY.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            this.UpDownY.Minimum = new decimal(new int[] { 100000, 0, 0, -2147483648 });
+            this.UpDownY.Name = "UpDownY";
+            this.UpDownY.Size = new System.Drawing.Size(60, 20);
+            this.UpDownY.ValueChanged += new System.EventHandler(this.UpDownY_ValueChanged);
+            // 
+            // UpDownLineWidth
+            // 
+            this.UpDownLineWidth.Location = new System.Drawing.Point(60, 68);
+            this.UpDownLineWidth.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.UpDownLineWidth.Name = "UpDownLineWidth";
+            this.UpDownLineWidth.Size = new System.Drawing.Size(60, 20);
+            this.UpDownLineWidth.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            this.UpDownLineWidth.ValueChanged += new System.EventHandler(this.UpDownLineWidth_ValueChanged);
+            // 
+            // ColorPalFore
+            // 
+            this.ColorPalFore.ColumnWidth = 20;
+            this.ColorPalFore.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.ColorPalFore.FormattingEnabled = true;
+            this.ColorPalFore.ItemHeight = 20;
+            // 
+            // PageText
+            // 
+            this.PageText.Controls.Add(this.lblFont);
+            this.PageText.Controls.Add(this.cboFont);
+            this.PageText.Controls.Add(this.lblSize);
+            this.PageText.Controls.Add(this.cboSize);
+            this.PageText.Controls.Add(this.chkBold);
+            this.PageText.Controls.Add(this.chkItalic);
+            this.PageText.Controls.Add(this.chkUnderline);
+            this.PageText.Controls.Add(this.lblAlign);
+            this.PageText.Controls.Add(this.cboAlign);
+            this.PageText.Controls.Add(this.lblText);
+            this.PageText.Controls.Add(this.txtText);
+            this.PageText.Name = "PageText";
+            this.PageText.Text = "Text";
+            this.lblFont.AutoSize = true;
+            this.lblFont.Location = new System.Drawing.Point(15, 15);
+            this.lblFont.Text = "Font";
+            this.cboFont.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboFont.Location = new System.Drawing.Point(60, 12);
+            this.cboFont.Name = "cboFont";
+            this.cboFont.Size = new System.Drawing.Size(190, 21);
+            this.cboFont.SelectedIndexChanged += new System.EventHandler(this.cboFont_SelectedIndexChanged);
+            this.lblSize.AutoSize = true;
+            this.lblSize.Location = new System.Drawing.Point(15, 43);
+            this.lblSize.Text = "Size";
+            this.cboSize.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboSize.Location = new System.Drawing.Point(60, 40);
+            this.cboSize.Name = "cboSize";
+            this.cboSize.Size = new System.Drawing.Size(60, 21);
+            this.cboSize.SelectedIndexChanged += new System.EventHandler(this.cboSize_SelectedIndexChanged);
+            this.chkBold.AutoSize = true;
+            this.chkBold.Location = new System.Drawing.Point(15, 70);
+            this.chkBold.Name = "chkBold";
+            this.chkBold.Text = "Bold";
+            this.chkBold.CheckedChanged += new System.EventHandler(this.chkBold_CheckedChanged);
+            this.chkItalic.AutoSize = true;
+            this.chkItalic.Location = new System.Drawing.Point(80, 70);
+            this.chkItalic.Name = "chkItalic";
+            this.chkItalic.Text = "Italic";
+            this.chkItalic.CheckedChanged += new System.EventHandler(this.chkItalic_CheckedChanged);
+            this.chkUnderline.AutoSize = true;
+            this.chkUnderline.Location = new System.Drawing.Point(145, 70);
+            this.chkUnderline.Name = "chkUnderline";
+            this.chkUnderline.Text = "Underline";
+            this.chkUnderline.CheckedChanged += new System.EventHandler(this.chkUnderline_CheckedChanged);
+            this.lblAlign.AutoSize = true;
+            this.lblAlign.Location = new System.Drawing.Point(15, 101);
+            this.lblAlign.Text = "Align";
+            this.cboAlign.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboAlign.Location = new System.Drawing.Point(60, 98);
+            this.cboAlign.Name = "cboAlign";
+            this.cboAlign.Size = new System.Drawing.Size(100, 21);
+            this.cboAlign.SelectedIndexChanged += new System.EventHandler(this.cboAlign_SelectedIndexChanged);
+            this.lblText.AutoSize = true;
+            this.lblText.Location = new System.Drawing.Point(15, 129);
+            this.lblText.Text = "Text";
+            this.txtText.Location = new System.Drawing.Point(60, 126);
+            this.txtText.Name = "txtText";
+            this.txtText.Size = new System.Drawing.Size(190, 20);
+            this.txtText.TextChanged += new System.EventHandler(this.txtText_TextChanged);
+            // 
+            // PageImage
+            // 
+            this.PageImage.Controls.Add(this.lblImageLayout);
+            this.PageImage.Controls.Add(this.cboImageLayout);
+            this.PageImage.Controls.Add(this.lblImage);
+            this.PageImage.Controls.Add(this.txtImage);
+            this.PageImage.Controls.Add(this.btnBrowseImage);
+            this.PageImage.Name = "PageImage";
+            this.PageImage.Text = "Image";
+            this.lblImageLayout.AutoSize = true;
+            this.lblImageLayout.Location = new System.Drawing.Point(15, 15);
+            this.lblImageLayout.Text = "Layout";
+            this.cboImageLayout.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboImageLayout.Location = new System.Drawing.Point(60, 12);
+            this.cboImageLayout.Name = "cboImageLayout";
+            this.cboImageLayout.Size = new System.Drawing.Size(100, 21);
+            this.cboImageLayout.SelectedIndexChanged += new System.EventHandler(this.cboImageLayout_SelectedIndexChanged);
+            this.lblImage.AutoSize = true;
+            this.lblImage.Location = new System.Drawing.Point(15, 43);
+            this.lblImage.Text = "Image";
+            this.txtImage.Location = new System.Drawing.Point(60, 40);
+            this.txtImage.Name = "txtImage";
+            this.txtImage.ReadOnly = true;
+            this.txtImage.Size = new System.Drawing.Size(190, 20);
+            this.btnBrowseImage.Location = new System.Drawing.Point(60, 68);
+            this.btnBrowseImage.Name = "btnBrowseImage";
+            this.btnBrowseImage.Size = new System.Drawing.Size(75, 23);
+            this.btnBrowseImage.Text = "Browse...";
+            this.btnBrowseImage.Click += new System.EventHandler(this.btnBrowseImage_Click);
+            this.InitializeComponentPart3();
+        }
+
         private void InitializeComponentPart3()
         {
 

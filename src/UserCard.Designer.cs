@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.Serialization.Formatters.Binary;
-using KCards.MyProperties;
 using KCards.Properties;
 
 namespace KCards

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
-using KCards.MyProperties;
 using KCards.Properties;
 
 namespace KCards
