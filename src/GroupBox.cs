@@ -52,7 +52,10 @@ namespace KCards {
             rMover.BringToFront();
             rMover.Enabled = false;
             rMover.BackgroundImageLayout = ImageLayout.Center;
-            rMover.BackgroundImage = Icon.FromHandle(Cursors.SizeAll.Handle).ToBitmap();
+            // Under Mono the cursor's handle is no icon and Icon.FromHandle kills the process, so
+            // the mover's picture stays blank there.
+            if (Type.GetType("Mono.Runtime") == null)
+                rMover.BackgroundImage = Icon.FromHandle(Cursors.SizeAll.Handle).ToBitmap();
 
             for (int i = 0; i < 8; i++)
             {
@@ -172,7 +175,7 @@ namespace KCards {
             dragging = false;
             dragging_lbl = false;
             HideHandles();
-            if (m_SelectedControl != null)
+            if (m_control != null)
                 m_control.Cursor = oldCursor;
         }
 
@@ -254,10 +257,11 @@ namespace KCards {
             Control c = (Control)o;
 
 
-            // The start point is in the handle's own coordinates. The handle stays put while
-            // dragging, so each move applies the step since the last event.
-            startl = e.X;
-            startt = e.Y;
+            // The start point is the pointer's screen position: under Mono a hidden handle gets
+            // its moves in the coordinates of the control under the pointer. The handle stays put
+            // while dragging, so each move applies the step since the last event.
+            startl = Control.MousePosition.X;
+            startt = Control.MousePosition.Y;
 
 
 
@@ -281,6 +285,7 @@ namespace KCards {
 
             if (dragging_lbl == true)
             {
+                e = new MouseEventArgs(e.Button, e.Clicks, Control.MousePosition.X, Control.MousePosition.Y, e.Delta);
 
                 for (int i = 0; i < m_ArrControls.Length; i++)
                 {

@@ -62,7 +62,7 @@ namespace KCards
 
         public bool NeedSave { get { return m_NeedSave; } set { m_NeedSave = value; } }
 
-        private MoverOnly Picker = new MoverOnly();
+        private GroupBox Picker = new GroupBox();
         private void UserCard_ControlAdded(object sender, ControlEventArgs e)
         {
             if (e.Control is ICardControl)
