@@ -16,7 +16,7 @@ namespace KCards.GraphicalControls
 
         public KShape()
         {
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
         public ShapeType Shape
