@@ -13,6 +13,11 @@ namespace KCards
         private bool m_NeedSendToBack;
         private string m_ImageLocation;
 
+        public KCardImage()
+        {
+            SetStyle(ControlStyles.Selectable, true);
+        }
+
         public int IndexOnCard { get { return m_IndexOnCard; } set { m_IndexOnCard = value; } }
 
         public bool NeedSendToBack { get { return m_NeedSendToBack; } set { m_NeedSendToBack = value; } }

@@ -12,6 +12,11 @@ namespace KCards
         private bool m_NeedSendToBack;
         private HorizontalAlignment m_Align;
 
+        public KCardTextBox()
+        {
+            SetStyle(ControlStyles.Selectable, true);
+        }
+
         public int IndexOnCard { get { return m_IndexOnCard; } set { m_IndexOnCard = value; } }
 
         public bool NeedSendToBack { get { return m_NeedSendToBack; } set { m_NeedSendToBack = value; } }
