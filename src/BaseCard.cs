@@ -123,8 +123,9 @@ public class BaseCard : System.Windows.Forms.Form {
 			if (result == DialogResult.Yes) {
 				// Save(false) writes straight to the file named in the title when that file
 				// already exists; otherwise the save dialog is shown. If that dialog is cancelled
-				// the form still closes.
+				// or the save fails, the changes are still unsaved and the window stays open.
 				this.Save(false);
+				e.Cancel = this.userCard1.NeedSave;
 			}
 			else if (result == DialogResult.Cancel) {
 				// Setting Cancel keeps the window open with its unsaved changes.
@@ -134,11 +135,11 @@ public class BaseCard : System.Windows.Forms.Form {
 	}
 
 	public void Save(Boolean SaveAs) {
+		System.Windows.Forms.SaveFileDialog SaveFile = new SaveFileDialog();
 		try {
 			// The cursor is restored in finally, so a failed save does not leave the wait cursor
 			// showing.
 			this.Cursor = Cursors.WaitCursor;
-			System.Windows.Forms.SaveFileDialog SaveFile = new SaveFileDialog();
 			SaveFile.Filter = "Card Design File|*.kds";
 			SaveFile.FilterIndex = 1;
 			SaveFile.DefaultExt = "kds";
@@ -162,7 +163,7 @@ public class BaseCard : System.Windows.Forms.Form {
 		catch(Exception ex) {
 			System.Windows.Forms.MessageBox.Show(ex.Message);
 		}
-		finally{this.Cursor = Cursors.Default;}
+		finally{this.Cursor = Cursors.Default; SaveFile.Dispose();}
 	}
 	#endregion File Management
 

@@ -109,8 +109,8 @@ namespace KCards
             if (e.Index > 0)
             {
                 Graphics g = e.Graphics;
-                Brush filler= new SolidBrush((Color)Items[e.Index]);
-                g.FillRectangle(filler,e.Bounds);
+                using (Brush filler= new SolidBrush((Color)Items[e.Index]))
+                    g.FillRectangle(filler,e.Bounds);
             }
 			else
 				base.OnDrawItem(e);

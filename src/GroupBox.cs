@@ -106,14 +106,14 @@ namespace KCards {
                 if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
                 {
 
-                    // Grows the array by one and copies the old entries over. Clicking an item
-                    // that is already in the group adds it a second time, so it then moves by
-                    // twice the offset.
+                    // Grows the array by one and copies the old entries over. An item that is
+                    // already in the group is not added a second time.
                     ControlWrapper[] newArr = new ControlWrapper[m_ArrControls.Length + 1];
                     for (int i = 0; i < m_ArrControls.Length; i++)
                         newArr[i] = m_ArrControls[i];
                     newArr[newArr.Length - 1].Control = (Control)sender;
-                    m_ArrControls = newArr;
+                    if (!Array.Exists(m_ArrControls, delegate(ControlWrapper w) { return w.Control == sender; }))
+                        m_ArrControls = newArr;
 
                     m_control.MouseDown -= new MouseEventHandler(ctl_MouseDown);
                     m_control.MouseMove -= new MouseEventHandler(ctl_MouseMove);

@@ -27,7 +27,7 @@ namespace KCards
         }
         public void UnWireControl(Control ctl)
         {
-            ctl.Click += new EventHandler(DeselectControl);
+            ctl.Click -= new EventHandler(SelectControl);
         }
         public void SelectControl(object sender, EventArgs e)
         {

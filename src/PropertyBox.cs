@@ -305,8 +305,8 @@ namespace KCards
 			//only for the image objects
 
 			if(m_SelectedControl is KCardImage ) //Only Select Image In A Pictures.
+			using(OpenFileDialog fd = new OpenFileDialog())
 			{
-				OpenFileDialog fd = new OpenFileDialog();
 				// FilterIndex is 1-based, so 1 picks the supported image files entry.
 				fd.Filter ="Supported Image Files|*.jpg;*.gif;*.bmp;*.jpeg|All Files|*.*" ;
 				fd.FilterIndex=1;

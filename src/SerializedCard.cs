@@ -65,6 +65,26 @@ namespace KCards
 		}
 	}
 
+	/// <summary>
+	/// Lets a card file name only the types that a saved card holds, so opening a file from
+	/// elsewhere cannot make the formatter build any other object.
+	/// </summary>
+	internal class SerializedCardBinder : System.Runtime.Serialization.SerializationBinder
+	{
+		private static readonly Type[] CardTypes = { typeof(SerializedCard), typeof(TextProps), typeof(PictureProps),
+			typeof(ShapeProps), typeof(ArrayList), typeof(Color), typeof(Font), typeof(FontStyle), typeof(GraphicsUnit),
+			typeof(Size), typeof(Point), typeof(HorizontalAlignment), typeof(BorderStyle), typeof(ImageLayout),
+			typeof(KShape.ShapeType), typeof(Bitmap) };
+
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			foreach (Type type in CardTypes)
+				if (type.FullName == typeName)
+					return type;
+			throw new System.Runtime.Serialization.SerializationException(typeName);
+		}
+	}
+
 	//Serializable copy of the properties of a KCardTextBox.
 	#region TextProps Class
 	[Serializable()]

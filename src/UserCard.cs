@@ -246,7 +246,6 @@ namespace KCards
         {            
             SerializedCard sCard = new SerializedCard();
             BinaryFormatter formatter = new BinaryFormatter();
-            Stream stream = new FileStream(FileName,FileMode.Create, FileAccess.Write, FileShare.None);
             sCard.CardWidth = this.Width;
             sCard.CardHeight = this.Height;
             sCard.BackColor = this.BackColor;
@@ -265,8 +264,8 @@ namespace KCards
                     AddSubShapes((KCardShape)con, sCard);
                 }
             }
-            formatter.Serialize(stream, sCard);
-            stream.Close();
+            using (Stream stream = new FileStream(FileName,FileMode.Create, FileAccess.Write, FileShare.None))
+                formatter.Serialize(stream, sCard);
             NeedSave = false;
           }
         public void Open(string FileName)
@@ -276,9 +275,10 @@ namespace KCards
                 m_Opening = true;
                 ArrayList controlsArrayList = new ArrayList();
                 BinaryFormatter formatter = new BinaryFormatter();
-                Stream stream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                SerializedCard sCard = (SerializedCard)formatter.Deserialize(stream);
-                stream.Close();
+                formatter.Binder = new SerializedCardBinder();
+                SerializedCard sCard;
+                using (Stream stream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    sCard = (SerializedCard)formatter.Deserialize(stream);
                 this.Width = sCard.CardWidth;
                 this.Height = sCard.CardHeight;
                 this.BackColor = sCard.BackColor;

@@ -66,6 +66,33 @@ public abstract class CardTestBase : IDisposable
         Raise(c, "OnMouseUp", At(5 + dx, 5 + dy));
     }
 
+    /// <summary>
+    /// Answers the modal dialogs that come next, in turn, by clicking the button with each text,
+    /// and gathers their captions.
+    /// </summary>
+    protected static System.Collections.Generic.List<string> Answer(params string[] buttons)
+    {
+        var captions = new System.Collections.Generic.List<string>();
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            Button button = dialog == null ? null : Descendants(dialog)
+                .OfType<Button>().FirstOrDefault(b => b.Text == buttons[captions.Count]);
+            if (button == null) return;
+            captions.Add(dialog.Text);
+            if (captions.Count == buttons.Length) timer.Stop();
+            button.PerformClick();
+        };
+        timer.Start();
+        return captions;
+    }
+
+    static System.Collections.Generic.IEnumerable<Control> Descendants(Control c)
+    {
+        return c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+    }
+
     protected static string TempFile(string name)
     {
         string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "kcards-tests");

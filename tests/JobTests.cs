@@ -155,13 +155,26 @@ public class JobTests : CardTestBase
         Assert.Equal(Color.LightYellow, opened.userCard1.BackColor);
         Assert.Equal("Click to Change Text", opened.userCard1.Controls.OfType<KCardTextBox>().Single().Text);
         Assert.Equal(KShape.ShapeType.TopBottomBox, opened.userCard1.Controls.OfType<KCardShape>().Single().Shape);
+
+        // A file that holds some other object is refused before that object is built.
+        string other = TempFile("other.kds");
+        using (Stream stream = File.Create(other))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new System.Collections.Generic.List<string> { "x" });
+        var captions = Answer("OK");
+        Main.OpenCard(other);
+        Assert.Equal(new[] { "Unable to read file" }, captions);
     }
 
     [Fact]
-    public void Close_ASavedCardClosesWithoutAsking()
+    public void Close_KeepsACardWhoseSaveIsCancelledAndClosesASavedOne()
     {
         Tool("btnInsertText");
         Assert.True(Surface.NeedSave);
+        var captions = Answer("Yes", "Cancel");
+        Card.Close();
+        Assert.Equal(2, captions.Count);
+        Assert.Contains(Card, Main.MdiChildren);
+
         string path = TempFile("close.kds");
         Surface.Save(path);
         Card.Close();
