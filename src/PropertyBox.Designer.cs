@@ -42,7 +42,7 @@ namespace KCards
         private ICardControl m_SelectedControl;
 
         /// <summary>
-        /// Creates and lays out the controls; InitializeComponentPart3 fills the palettes and
+        /// Creates and lays out the controls; InitializeColorPalettes fills the palettes and
         /// ends the layout.
         /// </summary>
         private void InitializeComponent()
@@ -279,10 +279,10 @@ namespace KCards
             this.btnBrowseImage.Size = new System.Drawing.Size(75, 23);
             this.btnBrowseImage.Text = "Browse...";
             this.btnBrowseImage.Click += new System.EventHandler(this.btnBrowseImage_Click);
-            this.InitializeComponentPart3();
+            this.InitializeColorPalettes();
         }
 
-        private void InitializeComponentPart3()
+        private void InitializeColorPalettes()
         {
 
             // 
