@@ -68,16 +68,13 @@ public class BaseCard : System.Windows.Forms.Form {
 	private void btnApplyProp_Click(object sender, System.EventArgs e) {
 		System.Windows.Forms.Control c = userCard1.GetSelectedControl();
 		if (c is KCardTextBox) {
-			KCardTextBox lbl = (KCardTextBox)c;
-			userCard1.TextProperties.CopyTo(lbl);
+			userCard1.TextProperties.CopyTo((KCardTextBox)c);
 		}
 		else if (c is KCardImage) {
-			KCardImage pct = (KCardImage)c;
-			userCard1.PictureBoxProperties.CopyTo(pct);
+			userCard1.PictureBoxProperties.CopyTo((KCardImage)c);
 		}
 		else if (c is KCardShape) {
-			KCardShape re = (KCardShape)c;
-			userCard1.ShapeProperties.CopyTo(re);
+			userCard1.ShapeProperties.CopyTo((KCardShape)c);
 		}
 		userCard1.RefreshControl();
 	}

@@ -108,9 +108,8 @@ namespace KCards
             // item to draw.
             if (e.Index > 0)
             {
-                Graphics g = e.Graphics;
                 using (Brush filler= new SolidBrush((Color)Items[e.Index]))
-                    g.FillRectangle(filler,e.Bounds);
+                    e.Graphics.FillRectangle(filler,e.Bounds);
             }
 			else
 				base.OnDrawItem(e);

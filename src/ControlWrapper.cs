@@ -10,35 +10,19 @@ namespace KCards
 
         public void MoveLeftBy(int value)
         {
-            int left = Control.Left;
-            int width = Control.Width;
-            int top = Control.Top;
-            int height = Control.Height;
-            Control.SetBounds(left + value, top, width, height);
+            Control.SetBounds(Control.Left + value, Control.Top, Control.Width, Control.Height);
         }
         public void SizeWidthBy(int value)
         {
-            int left = Control.Left;
-            int width = Control.Width;
-            int top = Control.Top;
-            int height = Control.Height;
-            Control.SetBounds(left, top, width + value, height);
+            Control.SetBounds(Control.Left, Control.Top, Control.Width + value, Control.Height);
         }
         public void MoveTopBy(int value)
         {
-            int left = Control.Left;
-            int width = Control.Width;
-            int top = Control.Top;
-            int height = Control.Height;
-            Control.SetBounds(left, top + value, width, height);
+            Control.SetBounds(Control.Left, Control.Top + value, Control.Width, Control.Height);
         }
         public void SizeHeightBy(int value)
         {
-            int left = Control.Left;
-            int width = Control.Width;
-            int top = Control.Top;
-            int height = Control.Height;
-            Control.SetBounds(left, top, width, height + value);
+            Control.SetBounds(Control.Left, Control.Top, Control.Width, Control.Height + value);
         }
     }
 }

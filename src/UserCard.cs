@@ -337,7 +337,6 @@ namespace KCards
         }
         private void TextBox_LostFocus(object sender, EventArgs e)
         {
-            KCardTextBox kt = (KCardTextBox)sender;
         }
        
         private void ChildControl_Click(object sender, EventArgs e)
