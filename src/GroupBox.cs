@@ -234,17 +234,17 @@ namespace KCards {
             int t = top - 8;
             int w = width + 8;
             int h = height + 8;
-            int lot = 4;
+            int inset = 4;
 
-            int[] final_l = new int[] { l + lot, l + w / 2, l +w- lot, l + w - lot, l + w - lot, l + w / 2, l + lot, l+lot };
-            int[] final_t = new int[] { t + lot, t + lot, t + lot, t + h / 2, t + h - lot, t + h - lot, t + h - lot, t + h / 2 };
+            int[] final_l = new int[] { l + inset, l + w / 2, l +w- inset, l + w - inset, l + w - inset, l + w / 2, l + inset, l+inset };
+            int[] final_t = new int[] { t + inset, t + inset, t + inset, t + h / 2, t + h - inset, t + h - inset, t + h - inset, t + h / 2 };
 
 
 
             int k;
             for (k = 0; k < 8; k++)
             {
-                lbl[k].SetBounds(final_l[k], final_t[k], 8, 8);
+                lbl[k].SetBounds(final_l[k], final_t[k], BOX_SIZE, BOX_SIZE);
             }
             // The mover follows the control with the handlers, not the group's bounding box.
             rMover.SetBounds(m_control.Left - 10, m_control.Top + 10, 22, 23);
